@@ -41,6 +41,7 @@ public static class Program
 	{
 		object value = int.TryParse (argument, out int number) ? number : argument;
 		string[] parts = command.Split ('.');
+		GameObject named = parts.Length == 2 ? GameObject.Find (parts[0]) : null;
 		if (command == "frame")
 		{
 			for (int i = 1; i < (argument == null ? 1 : number); i++)
@@ -57,9 +58,9 @@ public static class Program
 		{
 			Application.LoadLevel (argument);
 		}
-		else if (parts.Length == 2 && GameObject.Find (parts[0]))
+		else if (named)
 		{
-			GameObject.Find (parts[0]).SendMessage (parts[1], value);
+			named.SendMessage (parts[1], value);
 		}
 		else
 		{

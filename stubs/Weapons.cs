@@ -52,8 +52,9 @@ public class WeaponManager : MonoBehaviour
 	void SwitchToNextWeapon ()
 	{
 		int active = Array.FindIndex (Weapons, w => w.activeSelf);
+		GameObject next = Weapons[(active + 1) % Weapons.Length];
 		Weapons[active].SetActive (false);
-		Weapons[(active + 1) % Weapons.Length].SetActive (true);
-		Debug.Log ("Switched to " + Weapons[(active + 1) % Weapons.Length].name);
+		next.SetActive (true);
+		Debug.Log ("Switched to " + next.name);
 	}
 }

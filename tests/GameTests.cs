@@ -111,6 +111,7 @@ public class GameTests
 	{
 		PlayerPrefs.SetInt ("Music", 1);
 		PlayerPrefs.SetInt ("LevelNumber", 2);
+		GCLevelComplete.Level2_WaveId = 3;
 		GCLevelSelect select = Load<GCLevelSelect> ("LevelSelect");
 		Assert.False (select.LoadingIcon.activeSelf);
 		Assert.True (select.audio.isPlaying);
@@ -124,6 +125,7 @@ public class GameTests
 		Assert.Equal ("Allosaurus", PlayerPrefs.GetString ("EnemyType"));
 		Frames (2);
 		Assert.Equal ("Level2_CityLP_Day", Application.loadedLevelName);
+		Assert.False (Object.FindObjectOfType<Spawner> ().enabled);
 	}
 
 	[Fact]
@@ -149,12 +151,14 @@ public class GameTests
 	}
 
 	[Fact]
-	public void KillsAreCountedFromThePeakAndScored ()
+	public void KillsAreCountedFromTheTotalSpawnedAndScored ()
 	{
+		GCLevelComplete.Level1_WaveId = 2;
 		GCLevelFailed failed = LoadLevel1 ().GetComponent<GCLevelFailed> ();
 		Frames (1);
 		Object.Destroy (GameObject.FindGameObjectWithTag ("Enemy"));
-		Frames (1);
+		Frames (2);
+		GCLevelComplete.Level1_WaveId = 1;
 		Assert.Equal ("100", Text (GameObject.Find ("ScoreLabel")));
 		Assert.Equal ("100", Text (failed.GOScoreLabel));
 	}
@@ -304,6 +308,16 @@ public class GameTests
 		controls.ChangeWeapon ();
 		Frames (1);
 		Assert.Contains ("AssaultRifle fires", Log (controls.WeaponFire));
+		controls.ChangeWeapon ();
+		Frames (1);
+		log = Log (() => {
+			controls.WeaponFire ();
+			controls.Zoom ();
+			controls.Reload ();
+			controls.NotFiring ();
+		});
+		foreach (string done in new[] { "fires", "aims", "reloads", "stops firing" })
+			Assert.Contains ("SniperRifle " + done, log);
 	}
 
 	[Fact]

@@ -18,8 +18,8 @@ public class GCLevelComplete : MonoBehaviour {
 	/// </summary>
 	private static int LevelId = 1;
 	private static int WaveId = 1;
-	private static int Level1_WaveId = 1;
-	private static int Level2_WaveId = 1;
+	public static int Level1_WaveId = 1;
+	public static int Level2_WaveId = 1;
 	private GameObject[] EnemiesRemaining;
 	private GameObject[] CrocodilesRemaining;
 	private GameObject[] AllosaurusRemaining;

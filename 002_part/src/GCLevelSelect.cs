@@ -22,10 +22,12 @@ public class GCLevelSelect : MonoBehaviour {
 			audio.Stop();
 		}
 		
-		// Resets to stage 1 Day whenever this menu loads, so the NextMission cycle starts from the
-		// beginning.
+		// Resets to stage 1 Day, wave 1, whenever this menu loads, so the NextMission cycle starts
+		// from the beginning.
 		PlayerPrefs.SetInt("LevelNumber", 1);
 		PlayerPrefs.SetString("LevelType", "Day");
+		GCLevelComplete.Level1_WaveId = 1;
+		GCLevelComplete.Level2_WaveId = 1;
 		
 	}
 

@@ -42,7 +42,7 @@ public class GcUiControl : MonoBehaviour
 
 	public void WeaponFire()
 	{
-		// The handgun wins when both are found, so at most one weapon receives each press.
+		// The handgun wins, then the assault rifle, so at most one weapon receives each press.
 		if (HandGun)
 		{
 			HandGun.SendMessage ("FireButtonPressed");
@@ -53,6 +53,12 @@ public class GcUiControl : MonoBehaviour
 		{
 			AssaultRifle.SendMessage ("FireButtonPressed");
 			
+			PlayerPrefs.SetInt ("Fire", 1);
+		}
+		else if (SniperRifle)
+		{
+			SniperRifle.SendMessage ("FireButtonPressed");
+
 			PlayerPrefs.SetInt ("Fire", 1);
 		}
 		Debug.Log ("Game Object Name: " + gameObject.name);
@@ -81,6 +87,10 @@ public class GcUiControl : MonoBehaviour
 		{
 			AssaultRifle.SendMessage ("AimButtonClicked");
 		}
+		else if (SniperRifle)
+		{
+			SniperRifle.SendMessage ("AimButtonClicked");
+		}
 	}
 
 	public void Reload()
@@ -92,6 +102,10 @@ public class GcUiControl : MonoBehaviour
 		else if (AssaultRifle)
 		{
 			AssaultRifle.SendMessage ("ReloadButtonClicked");
+		}
+		else if (SniperRifle)
+		{
+			SniperRifle.SendMessage ("ReloadButtonClicked");
 		}
 	}
 
@@ -113,6 +127,12 @@ public class GcUiControl : MonoBehaviour
 		{
 			AssaultRifle.SendMessage ("FireButtonNotPressed");
 			
+			PlayerPrefs.SetInt ("Fire", 0);
+		}
+		else if (SniperRifle)
+		{
+			SniperRifle.SendMessage ("FireButtonNotPressed");
+
 			PlayerPrefs.SetInt ("Fire", 0);
 		}
 	}

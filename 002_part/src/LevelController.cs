@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class LevelController : MonoBehaviour
 {
-	private int MaxEnemiesNumber, CurrentEnemiesNumber, Score, EnemiesKilled;
+	private int MaxEnemiesNumber, CurrentEnemiesNumber, Score, EnemiesKilled, SceneEnemiesNumber;
 	/// <summary>
 	/// Static, so the last reported health carries over into the next scene until PlayerHealth
 	/// reports again.
@@ -33,6 +33,7 @@ public class LevelController : MonoBehaviour
 		PlayerChrController = GameObject.FindGameObjectWithTag ("Player").GetComponent <CharacterController> ();
 		SpawnPoints = GameObject.FindGameObjectsWithTag ("SpawnPoint");
 		SpawnerScript = GetComponent <Spawner> ();
+		SceneEnemiesNumber = GameObject.FindGameObjectsWithTag ("Enemy").Length;
 		PlayerAudio = GameObject.FindGameObjectWithTag ("Player").GetComponent <AudioSource>();
 		
 		PlayerSpotLight = GameObject.FindGameObjectWithTag ("PlayerSpotLight");
@@ -78,11 +79,11 @@ public class LevelController : MonoBehaviour
 		Enemies = GameObject.FindGameObjectsWithTag ("Enemy");
 		CurrentEnemiesNumber = Enemies.Length;
 		
-		// The peak count stands for the total spawned, so kills are peak minus alive; e.g. a peak
-		// of 8 with 3 alive gives 5 kills.
-		if (MaxEnemiesNumber < CurrentEnemiesNumber)
+		// The enemies placed in the scene and those spawned since make the total, so kills are total
+		// minus alive; e.g. 8 in all with 3 alive gives 5 kills.
+		if (MaxEnemiesNumber < SceneEnemiesNumber + SpawnerScript.UnitsSpawned)
 		{
-			MaxEnemiesNumber = CurrentEnemiesNumber;
+			MaxEnemiesNumber = SceneEnemiesNumber + SpawnerScript.UnitsSpawned;
 		}
 		
 		if (PlayerHealthInt <= 0)

@@ -7,7 +7,7 @@ public class Spawner : MonoBehaviour {
 
 	public int totalUnits;
 
-	private int UnitsSpawned;
+	public int UnitsSpawned;
 
 	void Update () {
 		GameObject[] SpawnPoints = GameObject.FindGameObjectsWithTag ("SpawnPoint");

@@ -13,31 +13,31 @@ public class SwitchAnim : MonoBehaviour
 		// Any object not named "rightButton" steps backward.
 		if (name == "rightButton")
 		{
-			(target.GetComponent(typeof(AnimationManager)) as AnimationManager).NextAnim();
+			target.GetComponent<AnimationManager>().NextAnim();
 		}
 		else
 		{
-			(target.GetComponent(typeof(AnimationManager)) as AnimationManager).PrevAnim();
+			target.GetComponent<AnimationManager>().PrevAnim();
 		}
 		// Read after stepping, so visibility matches the new "animer"; only the left button hides
 		// at 0.
-		if ((target.GetComponent(typeof(Animator)) as Animator).GetInteger("animer") == 0 && name == "leftButton")
+		if (target.GetComponent<Animator>().GetInteger("animer") == 0 && name == "leftButton")
 		{
 			guiTexture.enabled = false;
 		}
-		if ((target.GetComponent(typeof(Animator)) as Animator).GetInteger("animer") > 0)
+		if (target.GetComponent<Animator>().GetInteger("animer") > 0)
 		{
-			print((target.GetComponent(typeof(Animator)) as Animator).GetInteger("animer"));
-			(GameObject.Find("leftButton") as GameObject).guiTexture.enabled = true;
+			print(target.GetComponent<Animator>().GetInteger("animer"));
+			GameObject.Find("leftButton").guiTexture.enabled = true;
 		}
 		// Only the right button hides at 18.
-		if ((target.GetComponent(typeof(Animator)) as Animator).GetInteger("animer") == 18 && name == "rightButton")
+		if (target.GetComponent<Animator>().GetInteger("animer") == 18 && name == "rightButton")
 		{
 			guiTexture.enabled = false;
 		}
-		if ((target.GetComponent(typeof(Animator)) as Animator).GetInteger("animer") < 18)
+		if (target.GetComponent<Animator>().GetInteger("animer") < 18)
 		{
-			(GameObject.Find("rightButton") as GameObject).guiTexture.enabled = true;
+			GameObject.Find("rightButton").guiTexture.enabled = true;
 		}
 	}
 }

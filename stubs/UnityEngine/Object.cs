@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's scene objects and components (not the engine: no renderer,
 // physics or sound). Only what the scripts and the example call.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -73,8 +72,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T> () => components.OfType<T> ().FirstOrDefault ();
-
-		public Component GetComponent (Type type) => components.FirstOrDefault (type.IsInstanceOfType);
 
 		public T[] GetComponentsInChildren<T> ()
 		{

@@ -1,7 +1,5 @@
-using System;
 using UnityEngine;
 
-[Serializable]
 public class AnimationManager : MonoBehaviour
 {
 	public void NextAnim()

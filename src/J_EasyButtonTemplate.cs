@@ -1,7 +1,5 @@
-using System;
 using UnityEngine;
 
-[Serializable]
 public class J_EasyButtonTemplate : MonoBehaviour
 {
 	public void On_ButtonUp(string buttonName)

@@ -92,9 +92,9 @@ public class GCLevelFailed : MonoBehaviour {
 		}
 	}
 
-	public void PlayerHeath(int playerHealth){
+	public void PlayerHeath(int damage){
 		// The argument is damage to subtract, not the new health value.
-		IntPlayerHealth -= playerHealth;
+		IntPlayerHealth -= damage;
 
 		if (IntPlayerHealth <= 0) {
 			LevelFailedUI.SetActive (true);

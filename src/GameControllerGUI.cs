@@ -34,10 +34,10 @@ public class GameControllerGUI: MonoBehaviour
 		GOAmmoLabel.GetComponent<UILabel> ().text = GOAmmoGuiText.guiText.text;
 	}
 	
-	public void PlayerHealth(int healthInt)
+	public void PlayerHealth(int damage)
 	{
 		// The argument is damage. The label shows whatever remains, including values below zero.
-		PlayerHealthInt -= healthInt;
+		PlayerHealthInt -= damage;
 	}
 	
 	public void EnemiesKilled(int intEnemyKilled){

@@ -6,7 +6,7 @@ public class PlayerHealth : MonoBehaviour
 	private float Timer;
 	private bool PlayerDead;
 	private LevelController LevelControllerScript;
-	private GameControllerGUI GUIComponentsScript;
+	private GameControllerGUI GameControllerGuiScript;
 
 	public int TotalPlayerHealth = 100;
 	public float ResetAfterDeathTime = 5f;
@@ -15,7 +15,7 @@ public class PlayerHealth : MonoBehaviour
 	{
 		SceneFadeInOutScript = GameObject.FindGameObjectWithTag ("Fader").GetComponent <SceneFadeInOut>();
 		LevelControllerScript = GameObject.FindGameObjectWithTag ("GameController").GetComponent <LevelController>();
-		GUIComponentsScript = GameObject.FindGameObjectWithTag ("GameController").GetComponent <GameControllerGUI>();
+		GameControllerGuiScript = GameObject.FindGameObjectWithTag ("GameController").GetComponent <GameControllerGUI>();
 	}
 
 	// Update is called once per frame
